@@ -44,6 +44,17 @@ namespace Autodesk.AEC.Interop.Structural {
     [ComVisible(false)]
     public delegate void IAcadObjectEvents_ModifiedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] AcadObject pObject);
     
+    /// <summary>
+    /// The runtime creates the provider named here over a COM object when a handler is added.
+    /// </summary>
+    [ComEventInterface(typeof(IAcadObjectEvents), typeof(IAcadObjectEvents_EventProvider))]
+    [ComVisible(false)]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface IAcadObjectEvents_Event {
+        
+        event IAcadObjectEvents_ModifiedEventHandler Modified;
+    }
+    
     internal sealed partial class IAcadObjectEvents_EventProvider : IAcadObjectEvents_Event, IDisposable {
         
         private IConnectionPointContainer m_ConnectionPointContainer;
@@ -151,6 +162,18 @@ namespace Autodesk.AEC.Interop.Structural {
         public void Dispose() {
             typeof(object).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
             System.GC.SuppressFinalize(this);
+        }
+    }
+    
+    internal sealed partial class IAcadObjectEvents_EventProvider {
+        
+        event IAcadObjectEvents_ModifiedEventHandler IAcadObjectEvents_Event.Modified {
+            add {
+                this.add_Modified(value);
+            }
+            remove {
+                this.remove_Modified(value);
+            }
         }
     }
     
@@ -399,5 +422,17 @@ namespace Autodesk.AEC.Interop.Structural {
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, Cust" +
             "omMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         new _Collections.IEnumerator GetEnumerator();
+    }
+    
+    public interface AecsMemberStyle {
+    }
+    
+    public interface AecsMemberComponent {
+    }
+    
+    public interface AecsMemberComponentShape {
+    }
+    
+    public interface AecsConnectionNode {
     }
 }
