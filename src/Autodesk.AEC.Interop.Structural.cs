@@ -29,9 +29,9 @@ namespace Autodesk.AEC.Interop.Structural {
         /// Advise runs before the delegate is assigned, so a notification in that gap finds null
         /// and is dropped.
         /// </summary>
-        public void Modified(AcadObject A_1) {
+        public void Modified(AcadObject pObject) {
             if ((this.m_ModifiedDelegate != null)) {
-                this.m_ModifiedDelegate(A_1);
+                this.m_ModifiedDelegate(pObject);
             }
         }
         
@@ -91,7 +91,7 @@ namespace Autodesk.AEC.Interop.Structural {
             this.m_aEventSinkHelpers = new _Collections.ArrayList();
         }
         
-        public void add_Modified(IAcadObjectEvents_ModifiedEventHandler A_1) {
+        public void add_Modified(IAcadObjectEvents_ModifiedEventHandler handler) {
             // Locking on this serializes add and remove, so Init and the final release cannot
             // interleave.
             System.Threading.Monitor.Enter(this);
@@ -106,7 +106,7 @@ namespace Autodesk.AEC.Interop.Structural {
                 // If Advise throws, the helper never reaches the list, so no stale entry remains.
                 this.m_ConnectionPoint.Advise(tmpSinkHelper, out tmpCookie);
                 tmpSinkHelper.m_dwCookie = tmpCookie;
-                tmpSinkHelper.m_ModifiedDelegate = A_1;
+                tmpSinkHelper.m_ModifiedDelegate = handler;
                 this.m_aEventSinkHelpers.Add(tmpSinkHelper);
             }
             finally {
@@ -114,7 +114,7 @@ namespace Autodesk.AEC.Interop.Structural {
             }
         }
         
-        public void remove_Modified(IAcadObjectEvents_ModifiedEventHandler A_1) {
+        public void remove_Modified(IAcadObjectEvents_ModifiedEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
                 if ((this.m_aEventSinkHelpers != null)) {
@@ -127,7 +127,7 @@ namespace Autodesk.AEC.Interop.Structural {
                             // matching helper is removed, so a handler added twice needs two
                             // removals.
                             if (((tmpSinkHelper.m_ModifiedDelegate != null) 
-                                        && tmpSinkHelper.m_ModifiedDelegate.Equals(A_1))) {
+                                        && tmpSinkHelper.m_ModifiedDelegate.Equals(handler))) {
                                 this.m_aEventSinkHelpers.RemoveAt(tmpIndex);
                                 this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
                                 // tmpCount is the count before RemoveAt, so 1 means the list is
@@ -152,11 +152,11 @@ namespace Autodesk.AEC.Interop.Structural {
         }
         
         /// <summary>
-        /// The cast throws if A_1 is not a connection point container. No COM connection is made
+        /// The cast throws if eventSource is not a connection point container. No COM connection is made
         /// until the first handler is added.
         /// </summary>
-        public IAcadObjectEvents_EventProvider(object A_1) {
-            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(A_1));
+        public IAcadObjectEvents_EventProvider(object eventSource) {
+            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(eventSource));
         }
         
         public void Dispose() {
