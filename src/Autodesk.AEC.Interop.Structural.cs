@@ -7,7 +7,6 @@ namespace Autodesk.AEC.Interop.Structural {
     using System.Runtime.InteropServices.ComTypes;
     using System.Collections;
     using _Collections = System.Collections;
-    using System.ComponentModel;
     using EnumeratorToEnumVariantMarshaler = System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler;
     
     
@@ -68,7 +67,6 @@ namespace Autodesk.AEC.Interop.Structural {
         /// list. An unsupported IID makes FindConnectionPoint fail.
         /// </summary>
         private void Init() {
-            IConnectionPoint tmpConnectionPoint = null;
             Guid tmpIid = new Guid(new byte[] {
                         180,
                         247,
@@ -86,8 +84,7 @@ namespace Autodesk.AEC.Interop.Structural {
                         82,
                         87,
                         233});
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIid, out tmpConnectionPoint);
-            this.m_ConnectionPoint = ((IConnectionPoint)(tmpConnectionPoint));
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpIid, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new _Collections.ArrayList();
         }
         
