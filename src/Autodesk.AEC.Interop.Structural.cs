@@ -277,18 +277,18 @@ namespace Autodesk.AEC.Interop.Structural {
     [ComImport()]
     [DefaultMember("Item")]
     [Guid("E8BCE50B-BF69-431B-9153-1FF0DEF8F613")]
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType((TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable))]
     public interface IAecsMemberComponents : _Collections.IEnumerable {
         
         [DispId(328704)]
         AecsMemberStyle Style {
             [DispId(328704)]
-            [TypeLibFunc(((short)(1024)))]
+            [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
             [return: MarshalAs(UnmanagedType.Interface)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
             [DispId(328704)]
-            [TypeLibFunc(((short)(1024)))]
+            [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.Interface)]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -307,7 +307,7 @@ namespace Autodesk.AEC.Interop.Structural {
         /// marshals; which kinds are accepted is decided on the COM side.
         /// </summary>
         [DispId(0)]
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         AecsMemberComponent Item([In()] [MarshalAs(UnmanagedType.Struct)] object Index);
@@ -317,7 +317,7 @@ namespace Autodesk.AEC.Interop.Structural {
         /// IEnumVARIANT as an IEnumerator so foreach works. The new modifier hides
         /// IEnumerable.GetEnumerator so that this marshaling applies.
         /// </summary>
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [DispId(-4)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, Cust" +
@@ -337,18 +337,18 @@ namespace Autodesk.AEC.Interop.Structural {
     [ComImport()]
     [DefaultMember("Item")]
     [Guid("E8BCE50F-BF69-431B-9153-1FF0DEF8F613")]
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType((TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable))]
     public interface IAecsMemberComponentShapes : _Collections.IEnumerable {
         
         [DispId(329472)]
         AecsMemberComponent Component {
             [DispId(329472)]
-            [TypeLibFunc(((short)(1024)))]
+            [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
             [return: MarshalAs(UnmanagedType.Interface)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
             [DispId(329472)]
-            [TypeLibFunc(((short)(1024)))]
+            [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.Interface)]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -363,12 +363,12 @@ namespace Autodesk.AEC.Interop.Structural {
         }
         
         [DispId(0)]
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         AecsMemberComponentShape Item([In()] [MarshalAs(UnmanagedType.Struct)] object Index);
         
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [DispId(-4)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, Cust" +
@@ -379,7 +379,7 @@ namespace Autodesk.AEC.Interop.Structural {
     [ComImport()]
     [DefaultMember("Item")]
     [Guid("E8BCE519-BF69-431B-9153-1FF0DEF8F613")]
-    [TypeLibType(((short)(4160)))]
+    [TypeLibType((TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable))]
     public interface IAecsConnectionNodes : _Collections.IEnumerable {
         
         /// <summary>
@@ -388,12 +388,12 @@ namespace Autodesk.AEC.Interop.Structural {
         [DispId(330497)]
         object Member {
             [DispId(330497)]
-            [TypeLibFunc(((short)(1024)))]
+            [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
             [return: MarshalAs(UnmanagedType.IUnknown)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;
             [DispId(330497)]
-            [TypeLibFunc(((short)(1024)))]
+            [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
             [param: In()]
             [param: MarshalAs(UnmanagedType.IUnknown)]
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -408,12 +408,12 @@ namespace Autodesk.AEC.Interop.Structural {
         }
         
         [DispId(0)]
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         AecsConnectionNode Item([In()] [MarshalAs(UnmanagedType.Struct)] object Index);
         
-        [TypeLibFunc(((short)(1024)))]
+        [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)]
         [DispId(-4)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, Cust" +
