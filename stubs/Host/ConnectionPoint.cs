@@ -10,7 +10,7 @@ namespace StandInHost {
         
         private const int E_NOINTERFACE = unchecked((int)(0x80004002));
         
-        private const int CONNECT_E_NOCONNECTION = unchecked((int)(0x80040200));
+        internal const int CONNECT_E_NOCONNECTION = unchecked((int)(0x80040200));
         
         private delegate int QueryInterfaceMethod(IntPtr pThis, ref Guid riid, out IntPtr ppv);
         

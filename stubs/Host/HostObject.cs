@@ -39,7 +39,7 @@ namespace StandInHost {
         
         public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) {
             if ((riid != typeof(IAcadObjectEvents).GUID)) {
-                throw new COMException("No connection point for this interface.", unchecked((int)(0x80040200)));
+                throw new COMException("No connection point for this interface.", ConnectionPoint.CONNECT_E_NOCONNECTION);
             }
             ppCP = ((IConnectionPoint)(this.ConnectionPoint.ComObject));
         }
